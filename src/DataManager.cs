@@ -5,18 +5,6 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 
-// the list of vectors holds all the positions of the bricks (used for listOfVectors)
-public class ListOfVectors{
-
-	/// <summary>
-	/// Unity's Vector3 is not marked serializable, so positions are stored as three plain floats.
-	/// </summary>
-	public float xPos;
-	public float yPos;
-	public float zPos;
-
-}
-
 // only lets the game's own types and plain values and lists of them be read back from the save file
 sealed class GameStateBinder : SerializationBinder
 {
