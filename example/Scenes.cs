@@ -14,7 +14,7 @@ public static class Scenes
     public static readonly List<GameObject> panels = new List<GameObject>();
 
     static GameObject particle, blastParticle, blast, onePlus, brickParent;
-    static GameObject[] balls;
+    public static GameObject[] balls;
     static Sprite[] ballSprites;
 
     public static void Launch()
