@@ -10,7 +10,7 @@ public static class Commands
 {
     public const string Usage = "commands: touch X Y | wait S | click Method [arg] | show | quit";
 
-    // Runs one command line; false when it is quit.
+    // Runs one command line; quit sends OnApplicationQuit and returns false.
     public static bool Execute(string line)
     {
         var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -21,7 +21,9 @@ public static class Commands
             case "wait": Host.Run(Number(w[1])); break;
             case "click": Console.WriteLine(Click(w[1], w.ElementAtOrDefault(2))); break;
             case "show": Console.Write(Show()); break;
-            case "quit": return false;
+            case "quit":
+                Host.Quit();
+                return false;
             default: Console.WriteLine(Usage); break;
         }
         return true;

@@ -1,15 +1,15 @@
 // The start: plays the host's part for the game (see README): builds the prefabs and loads
 // scene 0, then reads commands, one a line, from standard input. End of input is quit.
 using System;
-using UnityEngine;
 
 static class Program
 {
     static void Main()
     {
         Scenes.Launch();
-        for (string line; (line = Console.ReadLine()) != null;)
+        while (true)
         {
+            string line = Console.ReadLine() ?? "quit";
             if (Console.IsInputRedirected) Console.WriteLine("> " + line);
             try
             {
@@ -20,6 +20,5 @@ static class Program
                 Console.WriteLine(Commands.Usage);
             }
         }
-        Host.Quit();
     }
 }
