@@ -304,22 +304,21 @@ public class JobTests : Play
     [Fact]
     public void AdsAndGameServicesGoThroughTheirStandIns()
     {
-        var log = new StringWriter();
-        Console.SetOut(log);
-        NewGame();
         var s = SingletonManager.instance;
-        foreach (var (showAds, timer, after) in new[] { (1, 91f, 0f), (1, 50f, 50f), (0, 91f, 91f) })
+        string text = Logged(() =>
         {
-            PlayerPrefs.SetInt("showAds", showAds);
-            s.adDelayTimer = timer;
-            s.CheckForAd(1);
-            Assert.Equal(after, s.adDelayTimer);
-        }
-        Do("click ShowAdForCoins", "click ExtendGame", "click ShowLeaderBoard");
+            NewGame();
+            foreach (var (showAds, timer, after) in new[] { (1, 91f, 0f), (1, 50f, 50f), (0, 91f, 91f) })
+            {
+                PlayerPrefs.SetInt("showAds", showAds);
+                s.adDelayTimer = timer;
+                s.CheckForAd(1);
+                Assert.Equal(after, s.adDelayTimer);
+            }
+            Do("click ShowAdForCoins", "click ExtendGame", "click ShowLeaderBoard");
+        });
         Assert.True(s.showAdForCoins);
         Assert.Equal(0, PlayerPrefs.GetInt("coins"));
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-        string text = log.ToString();
         Assert.Contains("Authentication failed.", text);
         Assert.Contains("interstitial not shown", text);
         Assert.Contains("no reward", text);

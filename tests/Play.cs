@@ -15,6 +15,8 @@ public abstract class Play : IDisposable
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
         UnityEngine.Random.InitState(3);
+        Screen.width = 600;
+        Screen.height = 1000;
         Scenes.Launch();
     }
 
@@ -63,6 +65,17 @@ public abstract class Play : IDisposable
     {
         int level = Gm.levelId;
         for (int i = 0; i < seconds / Host.frameStep && Gm.levelId == level; i++) Host.Frame();
+    }
+
+    // What the game printed with Debug.Log while the action ran.
+    protected static string Logged(Action action)
+    {
+        var log = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(log);
+        try { action(); }
+        finally { Console.SetOut(console); }
+        return log.ToString();
     }
 
     protected static AudioSource Sounds => SingletonManager.instance.GetComponent<AudioSource>();
