@@ -74,7 +74,7 @@ namespace UnityEngine
             foreach (var t in timers.Where(t => t.at <= Time.time).ToList())
             {
                 timers.Remove(t);
-                if (!t.owner.destroyed) Run(t.act);
+                if (!t.owner.destroyed) Safely(t.act);
             }
             foreach (var r in routines.Where(r => r.at <= Time.time).ToList())
             {
@@ -172,7 +172,7 @@ namespace UnityEngine
         static void Advance(Component owner, IEnumerator routine)
         {
             bool more = false;
-            Run(() => more = routine.MoveNext());
+            Safely(() => more = routine.MoveNext());
             if (more) routines.Add((owner, routine, Time.time + (routine.Current is WaitForSeconds w ? w.seconds : 0)));
         }
 
@@ -226,7 +226,7 @@ namespace UnityEngine
                         .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
                 methods[key] = m;
             }
-            if (m != null) Run(() => m.Invoke(c, args));
+            if (m != null) Safely(() => m.Invoke(c, args));
         }
 
         // Sends a message to every component of an object (animation events use this).
@@ -235,7 +235,7 @@ namespace UnityEngine
             foreach (var c in g.components.ToList()) Call(c, name);
         }
 
-        static void Run(Action act)
+        static void Safely(Action act)
         {
             try { act(); }
             catch (Exception e) { Debug.LogException(e is TargetInvocationException t ? t.InnerException : e); }
