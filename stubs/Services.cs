@@ -32,17 +32,16 @@ namespace UnityEngine
         static Dictionary<string, int> values;
         static string file;
 
-        static string File => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
-
+        // Read once per launch (Host.Launch reloads), not on every access.
         static Dictionary<string, int> Values
         {
             get
             {
-                if (values == null || file != File)
+                if (values == null)
                 {
-                    file = File;
-                    values = System.IO.File.Exists(file)
-                        ? System.IO.File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]))
+                    file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+                    values = File.Exists(file)
+                        ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]))
                         : new Dictionary<string, int>();
                 }
                 return values;
@@ -55,7 +54,11 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Values[key] = value;
         public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void DeleteAll() => Values.Clear();
-        public static void Save() => System.IO.File.WriteAllLines(File, Values.Select(p => p.Key + "=" + p.Value));
+        public static void Save()
+        {
+            var pairs = Values.Select(p => p.Key + "=" + p.Value).ToList();
+            File.WriteAllLines(file, pairs);
+        }
     }
 
     public static class Debug
