@@ -204,14 +204,14 @@ public class GameManager : MonoBehaviour {
         {
             if (go.layer == 11)
             {
-                DataManager.instance.powerUpType.Insert(tempPowerUpNumber, go.GetComponent<PowerUp>().powerUpType);
-                // A power-up whose local position already appears is not stored again, but its
-                // type still is, so the type and position lists can differ in length.
+                // A power-up whose local position already appears is not stored again, neither its
+                // type nor its position, so the two lists stay lined up by index.
                 if (!DataManager.instance.posOfPowerUp.Contains(go.transform.localPosition))
                 {
+                    DataManager.instance.powerUpType.Insert(tempPowerUpNumber, go.GetComponent<PowerUp>().powerUpType);
                     DataManager.instance.posOfPowerUp.Insert(tempPowerUpNumber, go.transform.localPosition);
+                    tempPowerUpNumber++;
                 }
-                tempPowerUpNumber++;
             }
                 
         }
@@ -262,7 +262,7 @@ public class GameManager : MonoBehaviour {
         }
 
         // Only single-finger touches aim, and only while no balls are in flight.
-        if (Input.touchCount > 0 && Input.touchCount < 2 && ballDestroyedCount.Length == 0)
+        if (Input.touchCount > 0 && Input.touchCount < 2 && ballDestroyedCount != null && ballDestroyedCount.Length == 0)
         {
             // Store touch event in a variable.  Get touch(0) assumes single finger touch.  
             Touch touch = Input.GetTouch(0);

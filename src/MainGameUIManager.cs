@@ -259,6 +259,7 @@ public class MainGameUIManager : MonoBehaviour
     public void RetryCurrentLevel()
     {
         SceneManager.LoadScene(Application.loadedLevel);
+        Time.timeScale = 1;
     }
 
 
@@ -267,6 +268,7 @@ public class MainGameUIManager : MonoBehaviour
         // The reload sees the level id one lower, for example 5 becomes 4.
         SingletonManager.instance.campaignLevelId--;
         SceneManager.LoadScene(Application.loadedLevel);
+        Time.timeScale = 1;
     }
 
     public void RestorePurchases()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class Ball : MonoBehaviour {
@@ -38,7 +39,7 @@ public class Ball : MonoBehaviour {
     }
 
 
-	GameObject test;
+	Queue<GameObject> test = new Queue<GameObject>();
 
     // Update is called once per frame
     void Update()
@@ -153,9 +154,9 @@ public class Ball : MonoBehaviour {
 				if (brick.Health > times){
 					brick.Health = brick.Health - times;
 				}else{
-						// The brick is held in test until DestroyBrick runs 0.02 s later, and a
-						// second break within that time replaces it.
-						test = col.gameObject;
+						// The brick waits in test until its DestroyBrick runs 0.02 s later; each
+						// break queues its own brick.
+						test.Enqueue(col.gameObject);
 						Invoke("DestroyBrick", 0.02f);
 						GameObject temp = Instantiate (particle) as GameObject;
 						temp.transform.position = col.gameObject.transform.position;
@@ -167,10 +168,9 @@ public class Ball : MonoBehaviour {
 
 
 	void DestroyBrick(){
-		Destroy (test);
+		Destroy (test.Dequeue ());
 		if (PlayerPrefs.GetInt ("sounds") == 1)
 			SingletonManager.instance.gameObject.GetComponent<AudioSource> ().PlayOneShot (SingletonManager.instance.brickHit);
-		test = null;
 	}
 
     void OnCollisionEnter2D(Collision2D col)
@@ -215,7 +215,7 @@ public class Ball : MonoBehaviour {
 				}
 			}else{
 
-                    test = col.gameObject;
+                    test.Enqueue(col.gameObject);
                         Invoke("DestroyBrick", 0.02f);
                     GameObject temp = Instantiate (particle) as GameObject;
                     temp.transform.position = col.gameObject.transform.position;

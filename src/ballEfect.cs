@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class ballEfect : MonoBehaviour {
 
 
-	GameObject test;
+	Queue<GameObject> test = new Queue<GameObject> ();
 	// Use this for initialization
 	void Start () {
 
@@ -31,7 +32,7 @@ public class ballEfect : MonoBehaviour {
 			if (b.Health > 1) {
 				b.Health = b.Health - 1;
 			} else {
-				test = col.gameObject;
+				test.Enqueue (col.gameObject);
 				Invoke ("DestroyBrick", 0.02f);
 			}
 		}
@@ -41,7 +42,6 @@ public class ballEfect : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("sounds") == 1) {
 			(SingletonManager.instance.GetComponent<AudioSource> ()).PlayOneShot (SingletonManager.instance.brickHit);
 		}
-		Destroy (test);
-		test = null;
+		Destroy (test.Dequeue ());
 	}
 }

@@ -50,6 +50,11 @@ public class JobTests : Play
         Host.Run(0.3f);
         Assert.Equal(4, brick.GetComponent<Brick>().Health);
         Assert.True(ball.transform.position.y > 0.5f);
+        var pair = new[] { Spawn(Constants.basicBrick, -0.4f, -1), Spawn(Constants.basicBrick, 0.4f, -1) };
+        foreach (var g in pair) g.GetComponent<Brick>().Health = 1;
+        Shoot(3, 0, -2, 0, 8);
+        Host.Run(0.3f);
+        Assert.All(pair, g => Assert.True(g == null));
 
         PlayerPrefs.SetInt("ballNumber", 1);
         Do("click PlayAgainInScoreMenu", "wait 0.1");
@@ -149,6 +154,10 @@ public class JobTests : Play
         Assert.Equal((7, 0, 9), (brick.Health, brick.colissionCount, neighbour.Health));
         Host.Run(0.2f);
         Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<ballEfect>(), e => true);
+        brick.Health = neighbour.Health = 1;
+        UnityEngine.Object.Instantiate(SingletonManager.instance.blasing).transform.position = new Vector3(0.4f, 0);
+        Host.Run(0.2f);
+        Assert.True(brick == null && neighbour == null);
     }
 
     [Fact]
@@ -184,7 +193,10 @@ public class JobTests : Play
         NewGame();
         var first = Field();
         Do("touch 250 300");
-        UntilNextLevel();
+        Host.touches.Add(new Touch { position = new Vector2(250, 300), phase = TouchPhase.Stationary });
+        string log = Logged(() => UntilNextLevel());
+        Host.touches.Clear();
+        Assert.DoesNotContain("Exception", log);
         Host.Run(1);
         Assert.Equal((2, 2, "2"), (Gm.levelId, PlayerPrefs.GetInt("maxLevel"), Gm.currentLevelNumber.text));
         Assert.Empty(Tagged("ball"));
@@ -268,6 +280,14 @@ public class JobTests : Play
         Assert.Equal((1, 2, balls), (Application.loadedLevel, Gm.levelId, Gm.ballCount));
         Assert.Equal(before, Picture());
 
+        foreach (var (name, x) in new[] { (Constants.plus1, -2.4f), (Constants.plus1, -2.4f), (Constants.dollar, 2.4f) })
+            Spawn(name, x, 2.5f);
+        Do("quit");
+        Scenes.Launch();
+        Do("wait 5.2");
+        Assert.Single(Field(), g => g.tag == "plus1" && g.transform.localPosition == new Vector3(-2.4f, 2.5f));
+        Assert.Single(Field(), g => g.tag == "dollar" && g.transform.localPosition == new Vector3(2.4f, 2.5f));
+
         Do("click OpenMainMenuScreen", "wait 0.1", "quit");
         Scenes.Launch();
         Do("wait 5.2");
@@ -286,7 +306,8 @@ public class JobTests : Play
         Do("click OpenGameScreen");
         Assert.Equal((false, 1f), (Ui.pauseMenu.activeSelf, Time.timeScale));
 
-        Do("click SoundOn", "click RetryCurrentLevel", "wait 0.1");
+        Do("click PauseGame", "click SoundOn", "click RetryCurrentLevel", "wait 0.1");
+        Assert.Equal(1f, Time.timeScale);
         Assert.Equal(0, PlayerPrefs.GetInt("sounds"));
         Assert.All(Tagged("sounds"), g => Assert.True(g.GetComponent<AudioSource>().mute));
         Assert.True(Ui.soundOff.activeSelf);
