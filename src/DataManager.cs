@@ -105,7 +105,7 @@ public class DataManager : MonoBehaviour
 		BinaryFormatter bf = new BinaryFormatter ();
 
 		// File.Create overwrites any existing save.
-		FileStream fs = File.Create (Application.persistentDataPath + "/gamestate.dat");
+		using FileStream fs = File.Create (Application.persistentDataPath + "/gamestate.dat");
 
 
 		//casting the position of the parent brick Vector3 into an array
@@ -162,7 +162,7 @@ public class DataManager : MonoBehaviour
 		if (File.Exists (Application.persistentDataPath + "/gamestate.dat")) {
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new GameStateBinder ();
-			FileStream fs = File.Open (Application.persistentDataPath + "/gamestate.dat", FileMode.Open);
+			using FileStream fs = File.Open (Application.persistentDataPath + "/gamestate.dat", FileMode.Open);
 
 			GameState gs = (GameState)bf.Deserialize (fs);
 			fs.Close ();

@@ -24,7 +24,7 @@ public class Pig: MonoBehaviour {
 
         if (col.gameObject.tag == "Bird")
         {
-            GetComponent<AudioSource> ().Play ();
+            AudioSource.PlayClipAtPoint (GetComponent<AudioSource> ().clip, transform.position);
             Destroy (gameObject);
             return;
 		}

@@ -50,10 +50,19 @@ namespace UnityEngine
     {
         public bool mute;
         public bool isPlaying;
+        public AudioClip clip;
         public List<AudioClip> played = new List<AudioClip>();
 
         public void PlayOneShot(AudioClip clip) => played.Add(clip);
-        public void Play() => played.Add(null);
+        public void Play() => played.Add(clip);
+
+        // Plays the clip on a new object of its own, so the sound outlives the caller's object.
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+        {
+            var g = new GameObject("One shot audio");
+            g.transform.position = position;
+            g.AddComponent<AudioSource>().PlayOneShot(clip);
+        }
     }
 
     public class Animator : Component
