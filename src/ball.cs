@@ -39,7 +39,7 @@ public class Ball : MonoBehaviour {
     }
 
 
-	Queue<GameObject> test = new Queue<GameObject>();
+	Queue<GameObject> bricksToDestroy = new Queue<GameObject>();
 
     // Update is called once per frame
     void Update()
@@ -154,9 +154,9 @@ public class Ball : MonoBehaviour {
 				if (brick.Health > times){
 					brick.Health = brick.Health - times;
 				}else{
-						// The brick waits in test until its DestroyBrick runs 0.02 s later; each
+						// The brick waits in bricksToDestroy until its DestroyBrick runs 0.02 s later; each
 						// break queues its own brick.
-						test.Enqueue(col.gameObject);
+						bricksToDestroy.Enqueue(col.gameObject);
 						Invoke("DestroyBrick", 0.02f);
 						GameObject temp = Instantiate (particle) as GameObject;
 						temp.transform.position = col.gameObject.transform.position;
@@ -168,7 +168,7 @@ public class Ball : MonoBehaviour {
 
 
 	void DestroyBrick(){
-		Destroy (test.Dequeue ());
+		Destroy (bricksToDestroy.Dequeue ());
 		if (PlayerPrefs.GetInt ("sounds") == 1)
 			SingletonManager.instance.gameObject.GetComponent<AudioSource> ().PlayOneShot (SingletonManager.instance.brickHit);
 	}
@@ -215,7 +215,7 @@ public class Ball : MonoBehaviour {
 				}
 			}else{
 
-                    test.Enqueue(col.gameObject);
+                    bricksToDestroy.Enqueue(col.gameObject);
                         Invoke("DestroyBrick", 0.02f);
                     GameObject temp = Instantiate (particle) as GameObject;
                     temp.transform.position = col.gameObject.transform.position;

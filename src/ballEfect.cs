@@ -4,7 +4,7 @@ using UnityEngine;
 public class ballEfect : MonoBehaviour {
 
 
-	Queue<GameObject> test = new Queue<GameObject> ();
+	Queue<GameObject> bricksToDestroy = new Queue<GameObject> ();
 	// Use this for initialization
 	void Start () {
 
@@ -32,7 +32,7 @@ public class ballEfect : MonoBehaviour {
 			if (b.Health > 1) {
 				b.Health = b.Health - 1;
 			} else {
-				test.Enqueue (col.gameObject);
+				bricksToDestroy.Enqueue (col.gameObject);
 				Invoke ("DestroyBrick", 0.02f);
 			}
 		}
@@ -42,6 +42,6 @@ public class ballEfect : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("sounds") == 1) {
 			(SingletonManager.instance.GetComponent<AudioSource> ()).PlayOneShot (SingletonManager.instance.brickHit);
 		}
-		Destroy (test.Dequeue ());
+		Destroy (bricksToDestroy.Dequeue ());
 	}
 }
