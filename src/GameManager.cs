@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public class GameManager : MonoBehaviour {
     private int totalNumberOfBoxesInRow;
-    private Vector3 point;
+    private Vector3 leftOutPoint;
     public Transform parentOfAllBrick;
     public Transform[] spawnTransform;
     public Vector3[] spawningPointsPosition;
@@ -33,7 +33,7 @@ public class GameManager : MonoBehaviour {
     public bool ballFreez = false;
     public bool isLoadNextLevel = false;
     public GameObject blastingPartical;
-    private GameObject[] ballDestroyedCount;
+    private GameObject[] ballsInFlight;
     public GameObject[] trianglesObject;
 
     private bool gameStartedOnce = true;
@@ -61,7 +61,7 @@ public class GameManager : MonoBehaviour {
 
     public static GameManager instance = null;
 
-    Color test;
+    Color lineColor;
 
     void Awake()
     {
@@ -239,8 +239,8 @@ public class GameManager : MonoBehaviour {
         top.text = PlayerPrefs.GetInt("maxLevel").ToString();
         // A volley counts as finished only when no object tagged "ball" remains and the flag set
         // shortly after the last ball spawns is on.
-        ballDestroyedCount = GameObject.FindGameObjectsWithTag("ball");
-        if (ballDestroyedCount!=null && ballDestroyedCount.Length == 0 && isLoadNextLevel == true )
+        ballsInFlight = GameObject.FindGameObjectsWithTag("ball");
+        if (ballsInFlight!=null && ballsInFlight.Length == 0 && isLoadNextLevel == true )
         {
             if(threeWayTempList.Count>0)
             {
@@ -258,18 +258,18 @@ public class GameManager : MonoBehaviour {
             ballXsPos = _tempBallPosX;
             firePos.position = new Vector3(ballXsPos, -2.95f,0);
             flagOnce = true;
-            ballDestroyedCount = null;
+            ballsInFlight = null;
         }
 
         // Only single-finger touches aim, and only while no balls are in flight.
-        if (Input.touchCount > 0 && Input.touchCount < 2 && ballDestroyedCount != null && ballDestroyedCount.Length == 0)
+        if (Input.touchCount > 0 && Input.touchCount < 2 && ballsInFlight != null && ballsInFlight.Length == 0)
         {
             // Store touch event in a variable.  Get touch(0) assumes single finger touch.  
             Touch touch = Input.GetTouch(0);
             camPos2MousePos = this.camera.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y , 0));
             // The aim target mirrors the touch point, x scaled by 5 and y negated, so dragging
             // down aims up. Example: touch at (0.2, -1) with ballXsPos 0 gives (-1, 3.832).
-            Vector2 tempOpp = new Vector2(-camPos2MousePos.x * 5, -camPos2MousePos.y) - new Vector2(ballXsPos, -2.832f);
+            Vector2 aim = new Vector2(-camPos2MousePos.x * 5, -camPos2MousePos.y) - new Vector2(ballXsPos, -2.832f);
             switch (touch.phase)
             {
                 case TouchPhase.Began:
@@ -290,7 +290,7 @@ public class GameManager : MonoBehaviour {
                 case TouchPhase.Moved:
                     // The line shows only while the touch is inside col, no UI panel is open and
                     // the aim points upward by more than 0.5.
-                    if (!isLoadNextLevel && col.OverlapPoint(camPos2MousePos) && !MainGameUIManager.instance.UIFlagActive() && tempOpp.y > 0.5f)
+                    if (!isLoadNextLevel && col.OverlapPoint(camPos2MousePos) && !MainGameUIManager.instance.UIFlagActive() && aim.y > 0.5f)
                     {
                         for (int i = 0; i < line.Length; i++)
                         {
@@ -313,16 +313,15 @@ public class GameManager : MonoBehaviour {
                 case TouchPhase.Ended:
                     // Releasing under the same conditions as a valid drag fires; anything else
                     // just hides the lines.
-                    if (!isLoadNextLevel && col.OverlapPoint(camPos2MousePos) && !MainGameUIManager.instance.UIFlagActive() && tempOpp.y > 0.5f)
+                    if (!isLoadNextLevel && col.OverlapPoint(camPos2MousePos) && !MainGameUIManager.instance.UIFlagActive() && aim.y > 0.5f)
                     {
                         if (col.OverlapPoint(camPos2MousePos) && !isLoadNextLevel)
                         {
                             ballFreez = false;
                             StartCoroutine(InstantiateBall());
-                            Vector2 opp = tempOpp;
                             // The velocity is set right after the coroutine starts, before any
                             // ball is activated, so all balls of the volley use it.
-                            ballVelocity = opp.normalized * ballSpeed;
+                            ballVelocity = aim.normalized * ballSpeed;
                             for (int i = 0; i < line.Length; i++)
                             {
                                 line[i].gameObject.SetActive(false);
@@ -383,10 +382,10 @@ public class GameManager : MonoBehaviour {
     void ChooseSpawnPoints()
     {
         // One spawn point is left out of each row at random, so a row can never fill every slot.
-        point = spawningPointsPosition[Random.Range(0, spawningPointsPosition.Length)];
+        leftOutPoint = spawningPointsPosition[Random.Range(0, spawningPointsPosition.Length)];
         foreach (Vector3 x in spawningPointsPosition)
         {
-            if (x != point)
+            if (x != leftOutPoint)
             {
                 sixPointsSelected.Add(x);
             }
@@ -442,9 +441,9 @@ public class GameManager : MonoBehaviour {
             {   
                 tempObj = SelectedPowerUp();
             }
-            GameObject gameObject = Instantiate(tempObj);
-            gameObject.transform.position = x;
-            gameObject.transform.parent = parentOfAllBrick;
+            GameObject spawned = Instantiate(tempObj);
+            spawned.transform.position = x;
+            spawned.transform.parent = parentOfAllBrick;
             
         }
         
@@ -470,17 +469,17 @@ public class GameManager : MonoBehaviour {
         levelId++;
 
         SingletonManager.instance.ballstuckDelay = 0;
-        test = line[1].material.color;
+        lineColor = line[1].material.color;
         // Fades the aim line at index 1 by 0.01 alpha per level, clamping at 0.
         if (line[1].material.color.a < 0)
         {
-            test.a = 0f;
-            line[1].material.color = test;
+            lineColor.a = 0f;
+            line[1].material.color = lineColor;
         }
         else if(line[1].material.color.a != 0)
         {
-            test.a -= 0.01f;
-            line[1].material.color = test;
+            lineColor.a -= 0.01f;
+            line[1].material.color = lineColor;
         }
         GameObject[] threeWay = GameObject.FindGameObjectsWithTag("3way");
         foreach(GameObject item in threeWay)
