@@ -80,8 +80,8 @@ public static class Scenes
         Host.Asset(PowerUp(Constants.dollar, "dollar", 1), Constants.dollar);
         Host.Asset(PowerUp(Constants.plus1, "plus1", 2), Constants.plus1);
         Host.Asset(PowerUp(Constants._3way, "3way", 3), Constants._3way);
-        Host.Asset(Arrow(Constants.arowwLeftRight, 4, 6, 0.2f), Constants.arowwLeftRight);
-        Host.Asset(Arrow(Constants.arowwUpDown, 5, 0.2f, 10), Constants.arowwUpDown);
+        Host.Asset(Arrow(Constants.arrowLeftRight, 4, 6, 0.2f), Constants.arrowLeftRight);
+        Host.Asset(Arrow(Constants.arrowUpDown, 5, 0.2f, 10), Constants.arrowUpDown);
 
         string[] names = { Constants.ball, "FireBall", "MetalBall", "ThroughBall" };
         balls = new GameObject[names.Length];

@@ -420,7 +420,7 @@ public class GameManager : MonoBehaviour {
             // The first slot of every row is always a Plus1 power-up.
             if (isFirstTime)
             {
-                tempObj = Resources.Load("Plus1") as GameObject;
+                tempObj = Resources.Load(Constants.plus1) as GameObject;
                 // These writes change the loaded prefab asset itself, so every later instance
                 // inherits the type.
                 tempObj.GetComponent<PowerUp>().powerUpType = 2;
@@ -435,7 +435,7 @@ public class GameManager : MonoBehaviour {
             }
             else if (randomNumberGenerator > 20 && randomNumberGenerator <= 85)
             {
-                tempObj = Resources.Load("BrickBasic") as GameObject;
+                tempObj = Resources.Load(Constants.basicBrick) as GameObject;
             }
             else
             {   
@@ -620,29 +620,29 @@ public class GameManager : MonoBehaviour {
         switch (tempNum)
         {
             case 0:
-                GameObject a = Resources.Load("Dollar") as GameObject;
-                a.GetComponent<PowerUp>().powerUpType = 1;
-                return a;
+                GameObject dollar = Resources.Load(Constants.dollar) as GameObject;
+                dollar.GetComponent<PowerUp>().powerUpType = 1;
+                return dollar;
             case 1:
-                GameObject b = Resources.Load("ArrowUPDown") as GameObject;
-                b.GetComponent<PowerUp>().powerUpType = 5;
-                return b;
+                GameObject arrowUpDown = Resources.Load(Constants.arrowUpDown) as GameObject;
+                arrowUpDown.GetComponent<PowerUp>().powerUpType = 5;
+                return arrowUpDown;
             case 2:
-                GameObject c = Resources.Load("ArrowLeftRight") as GameObject;
-                c.GetComponent<PowerUp>().powerUpType = 4;
-                return c;
+                GameObject arrowLeftRight = Resources.Load(Constants.arrowLeftRight) as GameObject;
+                arrowLeftRight.GetComponent<PowerUp>().powerUpType = 4;
+                return arrowLeftRight;
             case 3:
-                GameObject d = Resources.Load("BrickCircle") as GameObject;
-                d.GetComponent<Brick>().brickType = 2;
-                return d;
+                GameObject circle = Resources.Load(Constants.circle) as GameObject;
+                circle.GetComponent<Brick>().brickType = 2;
+                return circle;
             case 4:
-                GameObject e = Resources.Load("BrickOcta") as GameObject;
-                e.GetComponent<Brick>().brickType = 3;
-                return e;
+                GameObject octagon = Resources.Load(Constants.octagon) as GameObject;
+                octagon.GetComponent<Brick>().brickType = 3;
+                return octagon;
             case 5:
-                GameObject f = Resources.Load("3way") as GameObject;
-                f.GetComponent<PowerUp>().powerUpType = 3;
-                return f;
+                GameObject threeWay = Resources.Load(Constants._3way) as GameObject;
+                threeWay.GetComponent<PowerUp>().powerUpType = 3;
+                return threeWay;
             default:
                 return null;
         }
@@ -656,26 +656,19 @@ public class GameManager : MonoBehaviour {
         switch(typeId)
         {
             case 1:
-                GameObject a = Resources.Load("BrickBasic") as GameObject;
-                return a;
+                return Resources.Load(Constants.basicBrick) as GameObject;
             case 2:
-                GameObject b = Resources.Load("BrickCircle") as GameObject;
-                return b;
+                return Resources.Load(Constants.circle) as GameObject;
             case 3:
-                GameObject c = Resources.Load("BrickOcta") as GameObject;
-                return c;
+                return Resources.Load(Constants.octagon) as GameObject;
             case 4:
-                GameObject d = Resources.Load("BrickTriangle0") as GameObject;
-                return d;
+                return Resources.Load(Constants.brickTriangle0) as GameObject;
             case 5:
-                GameObject e = Resources.Load("BrickTriangle1") as GameObject;
-                return e;
+                return Resources.Load(Constants.brickTriangle1) as GameObject;
             case 6:
-                GameObject f = Resources.Load("BrickTriangle2") as GameObject;
-                return f;
+                return Resources.Load(Constants.brickTriangle2) as GameObject;
             case 7:
-                GameObject g = Resources.Load("BrickTriangle3") as GameObject;
-                return g;
+                return Resources.Load(Constants.brickTriangle3) as GameObject;
             default:
                 return null;
         }
@@ -689,20 +682,15 @@ public class GameManager : MonoBehaviour {
         switch(typeId)
         {
             case 1:
-                GameObject a = Resources.Load("Dollar") as GameObject;
-                return a;
+                return Resources.Load(Constants.dollar) as GameObject;
             case 2:
-                GameObject b = Resources.Load("Plus1") as GameObject;
-                return b;
+                return Resources.Load(Constants.plus1) as GameObject;
             case 3:
-                GameObject c = Resources.Load("3way") as GameObject;
-                return c;
+                return Resources.Load(Constants._3way) as GameObject;
             case 4:
-                GameObject d = Resources.Load("ArrowLeftRight") as GameObject;
-                return d;
+                return Resources.Load(Constants.arrowLeftRight) as GameObject;
             case 5:
-                GameObject e = Resources.Load("ArrowUPDown") as GameObject;
-                return e;
+                return Resources.Load(Constants.arrowUpDown) as GameObject;
             default:
                 return null;
         }

@@ -8,8 +8,8 @@ public static class Constants {
 
 	public const string basicBrick = "BrickBasic";
 	public const string ball = "Ball";
-	public const string arowwUpDown = "ArrowUPDown";
-	public const string arowwLeftRight = "ArrowLeftRight";
+	public const string arrowUpDown = "ArrowUPDown";
+	public const string arrowLeftRight = "ArrowLeftRight";
 	public const string brickTriangle0 = "BrickTriangle0";
 	public const string brickTriangle1 = "BrickTriangle1";
 	public const string brickTriangle2 = "BrickTriangle2";

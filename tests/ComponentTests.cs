@@ -112,7 +112,7 @@ public class ComponentTests : Play
         ClearField();
         var plus = Spawn(Constants.plus1, -1, -3.2f);
         var dollar = Spawn(Constants.dollar, 0, -3.2f);
-        var arrow = Spawn(Constants.arowwUpDown, 1, -3.2f);
+        var arrow = Spawn(Constants.arrowUpDown, 1, -3.2f);
         var destroyer = Put<Destroyer>("Destroyer", 0, 2);
         destroyer.gameObject.AddComponent<Rigidbody2D>().isKinematic = true;
         Box(destroyer, 5, true);

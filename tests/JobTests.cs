@@ -167,7 +167,7 @@ public class JobTests : Play
         ClearField();
         Spawn(Constants.plus1, 0, -1.5f);
         Spawn(Constants.dollar, 0, -0.5f);
-        var arrow = Spawn(Constants.arowwLeftRight, 0, 0.5f);
+        var arrow = Spawn(Constants.arrowLeftRight, 0, 0.5f);
         var threeWay = Spawn(Constants._3way, 0, 1.5f);
         var brick = Spawn(Constants.basicBrick, 2.4f, 0.5f).GetComponent<Brick>();
         brick.Health = 3;
