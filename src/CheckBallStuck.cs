@@ -23,7 +23,7 @@ public class CheckBallStuck : MonoBehaviour
         // Checked after the increment so the same step that crosses 10 spawns the rescue.
         if (col.tag == "ball" && SingletonManager.instance.ballstuckDelay > 10)
         {
-            var three = (GameObject)Instantiate(threeWay);
+            var three = Instantiate(threeWay);
             three.transform.position = position.position;
             GameManager.instance.threeWayTempList.Add(three);
             // Reset after spawning so only one rescue is created per stuck period.

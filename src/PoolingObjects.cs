@@ -19,7 +19,7 @@ public class PoolingObjects : MonoBehaviour {
 		// Prewarms one inactive ball per level id, so level 5 starts with 5 balls; a levelId of
 		// zero or less leaves the pool empty until it grows.
 		for (int i = 0; i < GameManager.instance.levelId; i++) {
-			GameObject obj = Instantiate (ball) as GameObject;
+			GameObject obj = Instantiate (ball);
 			obj.SetActive (false);
 			pooledObjects.Add (obj);
 		}
@@ -36,7 +36,7 @@ public class PoolingObjects : MonoBehaviour {
 		}
 		if (willGrow) 
 		{
-			GameObject obj = Instantiate (ball) as GameObject;
+			GameObject obj = Instantiate (ball);
 			pooledObjects.Add (obj);
 			return obj;
 		}

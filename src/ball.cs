@@ -85,7 +85,7 @@ public class Ball : MonoBehaviour {
     {
         if (col.tag == "plus1")
         {
-			 GameObject temp = Instantiate(onePlus) as GameObject;
+			 GameObject temp = Instantiate(onePlus);
             temp.transform.position = col.gameObject.transform.position;
 			if (PlayerPrefs.GetInt ("sounds") == 1)
 				SingletonManager.instance.gameObject.GetComponent<AudioSource> ().PlayOneShot (SingletonManager.instance.misc);
@@ -96,7 +96,7 @@ public class Ball : MonoBehaviour {
         }
 		if (col.tag == "dollar")
 		{
-			GameObject temp = Instantiate(onePlus) as GameObject;
+			GameObject temp = Instantiate(onePlus);
 			if (PlayerPrefs.GetInt ("sounds") == 1)
 				SingletonManager.instance.gameObject.GetComponent<AudioSource> ().PlayOneShot (SingletonManager.instance.misc);
 			temp.transform.position = col.gameObject.transform.position;
@@ -158,7 +158,7 @@ public class Ball : MonoBehaviour {
 						// break queues its own brick.
 						bricksToDestroy.Enqueue(col.gameObject);
 						Invoke("DestroyBrick", 0.02f);
-						GameObject temp = Instantiate (particle) as GameObject;
+						GameObject temp = Instantiate (particle);
 						temp.transform.position = col.gameObject.transform.position;
 				}
 			}
@@ -198,9 +198,9 @@ public class Ball : MonoBehaviour {
 				}
 				else if(SingletonManager.instance.isFireBall==true && brick.colissionCount==4)
 				{
-					GameObject temp= Instantiate(SingletonManager.instance.blasing)as GameObject;
+					GameObject temp= Instantiate(SingletonManager.instance.blasing);
 					temp.transform.position =col.gameObject.transform.position;
-					GameObject temp1= Instantiate(SingletonManager.instance.blastingPartical)as GameObject;
+					GameObject temp1= Instantiate(SingletonManager.instance.blastingPartical);
 					temp1.transform.position =col.gameObject.transform.position;
 					brick.colissionCount=0;
 					
@@ -217,7 +217,7 @@ public class Ball : MonoBehaviour {
 
                     bricksToDestroy.Enqueue(col.gameObject);
                         Invoke("DestroyBrick", 0.02f);
-                    GameObject temp = Instantiate (particle) as GameObject;
+                    GameObject temp = Instantiate (particle);
                     temp.transform.position = col.gameObject.transform.position;
 			}
 		}
