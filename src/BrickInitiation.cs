@@ -12,7 +12,7 @@ public class BrickInitiation : MonoBehaviour {
 	/// </summary>
 	void level_1(){
 	
-		Instantiate(level1,new Vector3(0,0,0),Quaternion.identity);
+		Instantiate(level1,Vector3.zero,Quaternion.identity);
 
 		PlayerPrefs.SetInt ("level", 2);
 		PlayerPrefs.Save ();
@@ -22,7 +22,7 @@ public class BrickInitiation : MonoBehaviour {
 	}
 	void level_2(){
 		
-		Instantiate(level2,new Vector3(0,0,0),Quaternion.identity);
+		Instantiate(level2,Vector3.zero,Quaternion.identity);
 		PlayerPrefs.SetInt ("level", 1);
 		PlayerPrefs.Save ();
 	}

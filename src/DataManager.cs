@@ -120,11 +120,10 @@ public class DataManager : MonoBehaviour
 		//adding positions of the bricks to the respective lists
 		for (int i = 0; i < posOfBricks.Count; i++) {
 
-			float[] arr = new float[3] { posOfBricks [i].x, posOfBricks [i].y, posOfBricks [i].z };
 			ListOfVectors temp = new ListOfVectors ();
-			temp.xPos = arr [0];
-			temp.yPos = arr [1];
-			temp.zPos = arr [2];
+			temp.xPos = posOfBricks [i].x;
+			temp.yPos = posOfBricks [i].y;
+			temp.zPos = posOfBricks [i].z;
 
 			// Entries are stored in the same order as posOfBricks, so they stay lined up with
 			// healthOfBricks and brickType by index.
@@ -134,11 +133,10 @@ public class DataManager : MonoBehaviour
 
 		for (int i = 0; i < posOfPowerUp.Count; i++) {
 
-			float[] arr = new float[3] { posOfPowerUp [i].x, posOfPowerUp [i].y, posOfPowerUp [i].z };
 			ListOfVectors temp = new ListOfVectors ();
-			temp.xPos = arr [0];
-			temp.yPos = arr [1];
-			temp.zPos = arr [2];
+			temp.xPos = posOfPowerUp [i].x;
+			temp.yPos = posOfPowerUp [i].y;
+			temp.zPos = posOfPowerUp [i].z;
 
 			gs.posOfPowerUp.Insert (i, temp);
 		}
