@@ -4,7 +4,7 @@ using Gamelogic.Grids.Examples;
 using UnityEngine;
 using Xunit;
 
-// Job 11: the components a scene attaches, each run by the frame loop with the objects it expects.
+// The components a scene attaches, each run by the frame loop with the objects it expects.
 public class ComponentTests : Play
 {
     static T Put<T>(string name, float x = 0, float y = 0, string tag = "Untagged") where T : Component, new()

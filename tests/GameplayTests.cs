@@ -4,8 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 10, driven as a player would: frames, touches and button clicks.
-public class JobTests : Play
+// The game driven as a player would: frames, touches and button clicks.
+public class GameplayTests : Play
 {
     [Fact]
     public void LaunchWritesDefaultsShowsTheSplashThenHomeAndRestoresTheMenuPanel()
