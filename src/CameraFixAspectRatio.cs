@@ -1,4 +1,3 @@
-using Gamelogic.Grids;
 using UnityEngine;
 
 public class CameraFixAspectRatio : MonoBehaviour

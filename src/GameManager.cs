@@ -52,7 +52,7 @@ public class GameManager : MonoBehaviour {
     public GUIText level;
     public TextMesh ballCountLabel;
     public BoxCollider2D col;
-    GameObject tempObj;
+    GameObject slotPrefab;
     public GameObject _gameState;
     public GameObject _gs;
     public Text top;
@@ -154,8 +154,8 @@ public class GameManager : MonoBehaviour {
             levelId = DataManager.instance.levelCount;
             
         }
-        Vector2 opp = new Vector2(camPos2MousePos.x, camPos2MousePos.y) - new Vector2(ballXsPos, -2.832f);
-        ballVelocity = opp.normalized * ballSpeed;
+        Vector2 aim = new Vector2(camPos2MousePos.x, camPos2MousePos.y) - new Vector2(ballXsPos, -2.832f);
+        ballVelocity = aim.normalized * ballSpeed;
         currentLevelNumber.text = levelId.ToString();
         // The chosen ball index from PlayerPrefs picks both the ball prefab and the preview
         // sprite; an index past either array throws.
@@ -189,7 +189,7 @@ public class GameManager : MonoBehaviour {
         
         // Bricks are found by tag and power-ups by layer 11, so prefabs must keep those settings
         // to be saved.
-        GameObject[] brickDataCount = GameObject.FindGameObjectsWithTag("Brick");
+        GameObject[] bricks = GameObject.FindGameObjectsWithTag("Brick");
         GameObject[] allGOs = FindObjectsOfType<GameObject>();
 
         DataManager.instance.healthOfBricks = new List<int>();
@@ -216,7 +216,7 @@ public class GameManager : MonoBehaviour {
                 
         }
         int tempBrickNumber = 0;
-        foreach (GameObject brickGO in brickDataCount)
+        foreach (GameObject brickGO in bricks)
         {
             DataManager.instance.healthOfBricks.Insert(tempBrickNumber, brickGO.GetComponent<Brick>().Health);
             DataManager.instance.posOfBricks.Insert(tempBrickNumber, brickGO.transform.localPosition);
@@ -416,14 +416,14 @@ public class GameManager : MonoBehaviour {
         foreach (Vector3 x in finalSpawingPoints)
         {
             float randomNumberGenerator = Random.Range(0, 100f);
-            tempObj = null;
+            slotPrefab = null;
             // The first slot of every row is always a Plus1 power-up.
             if (isFirstTime)
             {
-                tempObj = Resources.Load(Constants.plus1) as GameObject;
+                slotPrefab = Resources.Load(Constants.plus1) as GameObject;
                 // These writes change the loaded prefab asset itself, so every later instance
                 // inherits the type.
-                tempObj.GetComponent<PowerUp>().powerUpType = 2;
+                slotPrefab.GetComponent<PowerUp>().powerUpType = 2;
                 isFirstTime = false;
                 randomNumberGenerator = 90f;
             }
@@ -431,17 +431,17 @@ public class GameManager : MonoBehaviour {
             {
                 // Roughly 10% triangles, 65% basic bricks, and the remaining 25% (including 10 to
                 // 20) a random power-up or special brick.
-                tempObj = SelectedTriangle(trianglesObject);
+                slotPrefab = SelectedTriangle(trianglesObject);
             }
             else if (randomNumberGenerator > 20 && randomNumberGenerator <= 85)
             {
-                tempObj = Resources.Load(Constants.basicBrick) as GameObject;
+                slotPrefab = Resources.Load(Constants.basicBrick) as GameObject;
             }
             else
             {   
-                tempObj = SelectedPowerUp();
+                slotPrefab = SelectedPowerUp();
             }
-            GameObject spawned = Instantiate(tempObj);
+            GameObject spawned = Instantiate(slotPrefab);
             spawned.transform.position = x;
             spawned.transform.parent = parentOfAllBrick;
             
@@ -490,8 +490,8 @@ public class GameManager : MonoBehaviour {
                 Destroy(item);
             }
         }
-        GameObject[] arrows1 = GameObject.FindGameObjectsWithTag("arrow");
-        foreach(GameObject item in arrows1)
+        GameObject[] arrows = GameObject.FindGameObjectsWithTag("arrow");
+        foreach(GameObject item in arrows)
         {
             if (item.GetComponent<PowerUp>().isUsedOnce == true)
             {
